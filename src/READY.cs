@@ -32,7 +32,7 @@ public class READY : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        time += MNZTimer.Instance.deltaTime;
+        time += GARNETORTimer.Instance.deltaTime;
         if (time > rimit && on == false)
         {
             go.text = "GO";
