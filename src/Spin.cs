@@ -9,6 +9,6 @@ public class Spin : MonoBehaviour
 	}	 
 	// Update is called once per frame
 	void Update () {
-
+        transform.Rotate(0, 0, spd);
     }
 }

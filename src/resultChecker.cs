@@ -430,14 +430,14 @@ public class resultChecker : MonoBehaviour {
         //20150302
         string s = Application.loadedLevelName;
         // The number after the first six characters is parsed and raised by one, so "Stage_4"
-        // loads "stage_5". int.Parse throws if that part is not digits.
+        // loads "Stage_5". int.Parse throws if that part is not digits.
         string ss = s.Substring(6);
         int i = int.Parse(ss);
         i++;
 
-        Debug.Log("stage_" + i);
+        Debug.Log("Stage_" + i);
         yield return new WaitForSeconds(0.5f);
-        Application.LoadLevel("stage_" + i);
+        Application.LoadLevel("Stage_" + i);
     }
 
     IEnumerator toPouseFalse()
