@@ -9,17 +9,16 @@ namespace UnityEngine
         static readonly Vector2 gravity = new Vector2(0, -9.81f);
         public Vector2 velocity;
         public float gravityScale = 1;
-        public float mass = 1;
         Vector2 force;
 
         public void AddForce(Vector2 f) => force = force + f;
 
-        // Forces, a ConstantForce2D and gravity change the velocity; the velocity moves the object.
+        // Forces (on a mass of 1), a ConstantForce2D and gravity change the velocity; the velocity moves the object.
         internal void Step(float dt)
         {
             ConstantForce2D constant = GetComponent<ConstantForce2D>();
             if (constant) force = force + constant.force;
-            velocity = velocity + (force / mass + gravity * gravityScale) * dt;
+            velocity = velocity + (force + gravity * gravityScale) * dt;
             force = Vector2.zero;
             transform.position = transform.position + (Vector3)(velocity * dt);
         }
