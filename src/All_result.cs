@@ -142,23 +142,24 @@ public class All_result : MonoBehaviour
     string hyouji(float f, string r)
     {
         string hty;
+        f = Mathf.Round(f * 10) / 10;
         float fmin = f / 60;
         fmin = Mathf.Floor(fmin);
         float fsec = f % 60;
         fsec = Mathf.Round(fsec * 10) / 10;
         if (r == "G")
         {
-            hty = "0:00 A++";
+            hty = "X:XX.X NO RANK";
         }
         else
         {
             if (fmin >= 1)
             {
-                hty = fmin + ":" + fsec + " " + r;
+                hty = fmin + ":" + fsec.ToString("00.#") + " " + r;
             }
             else
             {
-                hty = "0:" + fsec + " " + r;
+                hty = "0:" + fsec.ToString("00.#") + " " + r;
             }
         }
 

@@ -169,9 +169,10 @@ public class BlockCheck : MonoBehaviour {
 
     string getTimescore(float f)
     {
-        // Worked example: 75.34 gives minute 1, and second 15.34 becomes 153.4, which rounds to
-        // 153 and then 15.3, so the result is "1:15.3". 42.06 gives "42.1". Seconds get no leading
-        // zero, so 65.06 gives "1:5.1".
+        // Worked example: 75.34 is first rounded to 75.3, so a second that rounds up to 60 carries
+        // into the minute. That gives minute 1 and second 15.3, so the result is "1:15.3". 42.06
+        // gives "42.1". Seconds under ten get a leading zero, so 65.06 gives "1:05.1".
+        f = Mathf.Round(f * 10) / 10;
         float minute = f / 60;
         minute = Mathf.Floor(minute);
 
@@ -182,7 +183,7 @@ public class BlockCheck : MonoBehaviour {
 
       if (minute >= 1)
         {
-            result = (minute + ":" + second).ToString();
+            result = (minute + ":" + second.ToString("00.#")).ToString();
         }
         else
         {

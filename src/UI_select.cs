@@ -187,6 +187,7 @@ public class UI_select : MonoBehaviour {
     void hyouji(float n ,string st,Text t)
     {
 
+        n = Mathf.Round(n * 10) / 10;
         float minute = n / 60;
         minute = Mathf.Floor(minute);
 
@@ -201,11 +202,11 @@ public class UI_select : MonoBehaviour {
         }
         else if (minute >= 1)
         {
-            t.text = "RECORD TIME " + minute + ":" + second + " RANK " + st.ToString();
+            t.text = "RECORD TIME " + minute + ":" + second.ToString("00.#") + " RANK " + st.ToString();
         }
         else
         {
-            t.text = "RECORD TIME 0:" + second + " RANK " + st.ToString();
+            t.text = "RECORD TIME 0:" + second.ToString("00.#") + " RANK " + st.ToString();
         }
     }
 }

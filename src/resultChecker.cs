@@ -119,10 +119,11 @@ public class resultChecker : MonoBehaviour {
     public void setMessage(string fromID)
     {
 
-        // Storing the ID and setting on is enough. The screen itself is drawn on the next
-        // LateUpdate.
+        // Storing the ID, setting on and restarting cosTimer is enough. The screen itself is drawn
+        // on the next LateUpdate.
         ID = fromID;
         on = true;
+        cosTimer = 0;
         //ukkarg..
         Time.timeScale = 0;
 
@@ -133,7 +134,9 @@ public class resultChecker : MonoBehaviour {
 
     string getTimescore(float f)
     {
-        // Same formatting as BlockCheck.getTimescore: 75.34 gives "1:15.3" and 42.06 gives "42.1".
+        // Same formatting as BlockCheck.getTimescore: 75.34 gives "1:15.3", 65.06 gives "1:05.1" and
+        // 42.06 gives "42.1".
+        f = Mathf.Round(f * 10) / 10;
         float minute = f / 60;
         minute = Mathf.Floor(minute);
 
@@ -144,7 +147,7 @@ public class resultChecker : MonoBehaviour {
 
         if (minute >= 1)
         {
-            result = (minute + ":" + second).ToString();
+            result = (minute + ":" + second.ToString("00.#")).ToString();
         }
         else
         {

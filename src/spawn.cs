@@ -10,7 +10,7 @@ public class spawn : MonoBehaviour
     //wait rimit
     public float rimit2;
     public GameObject obj_sp;
-    int sp_num;
+    int sp_num = -1;
     float time1;
 
     // Use this for initialization

@@ -100,7 +100,7 @@ public class TitleTests : Play
         Record(1, 14, "S");
         Record(2, 30, "B");
         Load("title", OpenWindow, "80");
-        Assert.Equal("1  0:14 S\r\n2  0:30 B\r\n3  0:00 A++\r\n", Shown("stage_records"));
+        Assert.Equal("1  0:14 S\r\n2  0:30 B\r\n3  X:XX.X NO RANK\r\n", Shown("stage_records"));
         Assert.Equal("All records Score 3044", Shown("total_score"));
         Assert.Equal(1, Count("balloon(Clone)"));
     }
@@ -123,10 +123,10 @@ public class TitleTests : Play
     {
         Load("title", "10");
         spawn turn = Script<spawn>("spawn_in_turn");
-        Assert.Equal("spark_long(Clone)", turn.obj_sp.name);
+        Assert.Equal("spark(Clone)", turn.obj_sp.name);
         Assert.Equal(1, Engine.ActiveObjects.Count(o => o.name.EndsWith("(Clone)")));
         Run("130");
-        Assert.Equal("spark(Clone)", turn.obj_sp.name);
+        Assert.Equal("spark_long(Clone)", turn.obj_sp.name);
         string[] wave = Engine.ActiveObjects.Where(o => o.name.EndsWith("(Clone)") && o != turn.obj_sp).Select(o => o.name).ToArray();
         Assert.Equal(new[] { "spark(Clone)", "spark_long(Clone)" }, wave);
     }
