@@ -183,7 +183,7 @@ public class BlockCheck : MonoBehaviour {
 
       if (minute >= 1)
         {
-            result = (minute + ":" + second.ToString("00.#")).ToString();
+            result = minute + ":" + second.ToString("00.#");
         }
         else
         {
@@ -215,7 +215,6 @@ public class BlockCheck : MonoBehaviour {
     //20150303
     public void openResult()
     {
-        GameObject messageBoard = GameObject.Find("messageBoard");
         // Activates every direct child of this object, which is how the result panel appears.
         foreach (Transform child in transform)
         {
@@ -230,8 +229,7 @@ public class BlockCheck : MonoBehaviour {
     {
         // GameObject.Find returns only active objects, so "result" has to be active when this is
         // called.
-        GameObject messageBoard = GameObject.Find("result");
-        messageBoard.SetActive(false);
+        GameObject.Find("result").SetActive(false);
 
     }
     //20150303 owari

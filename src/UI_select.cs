@@ -202,11 +202,11 @@ public class UI_select : MonoBehaviour {
         }
         else if (minute >= 1)
         {
-            t.text = "RECORD TIME " + minute + ":" + second.ToString("00.#") + " RANK " + st.ToString();
+            t.text = "RECORD TIME " + minute + ":" + second.ToString("00.#") + " RANK " + st;
         }
         else
         {
-            t.text = "RECORD TIME 0:" + second.ToString("00.#") + " RANK " + st.ToString();
+            t.text = "RECORD TIME 0:" + second.ToString("00.#") + " RANK " + st;
         }
     }
 }

@@ -20,11 +20,11 @@ public class move : MonoBehaviour
     {
 
 
-        Vector2 movesp = (Vector2)transform.localPosition;
+        Vector2 movesp = transform.localPosition;
         movesp.x += x;
         transform.localPosition = movesp;
 
-        Vector2 movesp02 = (Vector2)transform.localPosition;
+        Vector2 movesp02 = transform.localPosition;
         movesp02.y += y;
         transform.localPosition = movesp02;
 

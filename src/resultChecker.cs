@@ -147,7 +147,7 @@ public class resultChecker : MonoBehaviour {
 
         if (minute >= 1)
         {
-            result = (minute + ":" + second.ToString("00.#")).ToString();
+            result = minute + ":" + second.ToString("00.#");
         }
         else
         {
@@ -431,11 +431,9 @@ public class resultChecker : MonoBehaviour {
         on = false;
         Time.timeScale = 1;
         //20150302
-        string s = Application.loadedLevelName;
         // The number after the first six characters is parsed and raised by one, so "Stage_4"
         // loads "Stage_5". int.Parse throws if that part is not digits.
-        string ss = s.Substring(6);
-        int i = int.Parse(ss);
+        int i = int.Parse(Application.loadedLevelName.Substring(6));
         i++;
 
         Debug.Log("Stage_" + i);
