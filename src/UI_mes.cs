@@ -14,14 +14,14 @@ public class UI_mes : MonoBehaviour {
     public string mes;
     public float mes_spd;
 
-    private int mes_int = 0;
-    private int mes_array = 0;
+    private int mes_char = 0;
+    private int mes_entry = 0;
     private string mes_now;
     private int num;
 
-    private string s;
+    private string entry;
     private float timer;
-    private float timer2;
+    private float entry_wait;
     private int mes_file = 1;
 
 
@@ -53,36 +53,36 @@ public class UI_mes : MonoBehaviour {
         // "A;B;" and splits into "A", "B" and an empty last entry.
         txtArray = t.text.Replace(";\n", ";").Split(";\n"[0]);
 
-        if (mes_array >= txtArray.Length)
+        if (mes_entry >= txtArray.Length)
         {
             //soutaisenn
         }
-        else if (mes_array < txtArray.Length)
+        else if (mes_entry < txtArray.Length)
         {
 
-            s = txtArray[mes_array];
+            entry = txtArray[mes_entry];
 
 
-            if (mes_int >= s.Length)
+            if (mes_char >= entry.Length)
             {
 
                 // Each call adds only one frame's delta, and calls come every mes_spd seconds.
                 // With mes_spd 0.1 at 60 fps, about 30 calls, or 3 seconds, pass before the next
                 // entry.
-                timer2 += Time.deltaTime;
+                entry_wait += Time.deltaTime;
 
                 //it sitzure
-                if (timer2 > mes_spd*5)
+                if (entry_wait > mes_spd*5)
                 {
-                    timer2 = 0;
-                    mes_int = 0;
-                    mes_array++;
+                    entry_wait = 0;
+                    mes_char = 0;
+                    mes_entry++;
 
-                    if (mes_array == txtArray.Length)
+                    if (mes_entry == txtArray.Length)
                     {
                         //sigot tuguno gamenheno filechange
 
-                        mes_array = 0;
+                        mes_entry = 0;
                     }
                     message.text = string.Empty;
                 }
@@ -91,8 +91,8 @@ public class UI_mes : MonoBehaviour {
             else
             {
 
-                message.text += s[mes_int];
-                mes_int++;
+                message.text += entry[mes_char];
+                mes_char++;
             }
             // The timer is reset only when an entry exists, so setMes keeps being called every
             // frame once past the end.
