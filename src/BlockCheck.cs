@@ -19,7 +19,7 @@ public class BlockCheck : MonoBehaviour {
     public AudioClip sound02;
 
     public bool random;
-    private int randomInt = 0;
+    private int caughtCount = 0;
     public float catchScore = 0.5f;
     /// <summary>
     /// One hold timer per block, at the same index as block. It is filled in Start, before Update
@@ -40,7 +40,7 @@ public class BlockCheck : MonoBehaviour {
     public Text messageText;
     public Text scoreText;
     public Text highscoText;
-    private bool onon = false;
+    private bool resultOpen = false;
 
     private int junban = 0;
 
@@ -138,11 +138,12 @@ public class BlockCheck : MonoBehaviour {
         // 0.
         scoreText.text = getTimescore(time);
 
-        // onon stops the pause from opening again each frame. It stays set until setOn clears it.
-        if (Input.GetButtonUp("pouse") && !onon)
+        // resultOpen stops the pause from opening again each frame. It stays set until setOn clears
+        // it.
+        if (Input.GetButtonUp("pouse") && !resultOpen)
         {
             openResult();
-            onon = true;
+            resultOpen = true;
             SendMessage("setMessage", "POUSE");
             audioSource.PlayOneShot(sound01);
 
@@ -157,7 +158,7 @@ public class BlockCheck : MonoBehaviour {
     /// </summary>
     public void setOn()
     {
-        onon = false;
+        resultOpen = false;
         closeResult();
     }
 
@@ -265,11 +266,11 @@ public class BlockCheck : MonoBehaviour {
                 if (catchtime[i] > catchScore)//zikanre
                 {
                     // Both checks run before the sprite is switched below, so they see the old
-                    // sprite. randomInt therefore rises only once per block, even though this
+                    // sprite. caughtCount therefore rises only once per block, even though this
                     // branch runs on every later frame while the block is held.
                     if (sr.sprite != after)
                     {
-                        randomInt++;
+                        caughtCount++;
                         SendMessage("setBlockChange", i);//20150302
 
                     }
@@ -294,11 +295,11 @@ public class BlockCheck : MonoBehaviour {
         }
 
         // Clear happens when every block has been counted once. For example, 4 blocks need
-        // randomInt to reach 4.
-        if (randomInt == block.Length && !onon)
+        // caughtCount to reach 4.
+        if (caughtCount == block.Length && !resultOpen)
         {
             openResult();
-            onon = true;
+            resultOpen = true;
             SendMessage("setScore", time);
             SendMessage("setMessage", "RESULT");
 
@@ -357,12 +358,12 @@ public class BlockCheck : MonoBehaviour {
 
 
         }
-        else if(junban+1 >= block.Length && !onon)
+        else if(junban+1 >= block.Length && !resultOpen)
         {
             // Reached once junban has gone past the last index. With 3 blocks, junban becomes 3
             // after the third catch.
             openResult();
-            onon = true;
+            resultOpen = true;
             SendMessage("setScore", time);
             SendMessage("setMessage", "RESULT");
         }

@@ -26,7 +26,7 @@ public class UI_select : MonoBehaviour {
     bool on = false;
     public string highscore_pref = "Stage_";
     public string rank_pref = "rank_Stage_";
-    string mes ;
+    string sceneName ;
     public Text text;
     public Text text_record;
     public float[] record;
@@ -90,7 +90,7 @@ public class UI_select : MonoBehaviour {
         float x = Input.GetAxis("Horizontal");
         float y = Input.GetAxis("Vertical");
         text.text = "← STAGE " + stage + " →";
-        mes = "Stage_" + stage;
+        sceneName = "Stage_" + stage;
 
         // stage stays between 1 and stage_name_rimit, so stage-1 is a valid index.
         hyouji(record[stage - 1], rank[stage - 1],text_record);
@@ -174,10 +174,10 @@ public class UI_select : MonoBehaviour {
 
     IEnumerator to_stage()
     {
-        // mes is rebuilt every frame from stage, which is fixed while on is true, so it names the
-        // chosen scene.
+        // sceneName is rebuilt every frame from stage, which is fixed while on is true, so it names
+        // the chosen scene.
         yield return new WaitForSeconds(2);
-        Application.LoadLevel(mes);
+        Application.LoadLevel(sceneName);
     }
 
     /// <summary>

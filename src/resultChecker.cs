@@ -62,11 +62,11 @@ public class resultChecker : MonoBehaviour {
 
 
     //25x
-    double cosTimer;
+    double screenTimer;
     /// <summary>
-    /// LateUpdate keeps running while timeScale is 0. Time.deltaTime would be 0 here, so cosTimer
-    /// adds GARNETORTimer.Instance.deltaTime instead, and it holds back input on the result and
-    /// game-over screens for the first second.
+    /// LateUpdate keeps running while timeScale is 0. Time.deltaTime would be 0 here, so
+    /// screenTimer adds GARNETORTimer.Instance.deltaTime instead, and it holds back input on the
+    /// result and game-over screens for the first second.
     /// </summary>
     void LateUpdate()
     {
@@ -75,7 +75,7 @@ public class resultChecker : MonoBehaviour {
         {
             //nagaosuto switch on time stop time is strange yo
 
-            cosTimer += GARNETORTimer.Instance.deltaTime;
+            screenTimer += GARNETORTimer.Instance.deltaTime;
 
             // An unknown ID, including the empty one set by toPouseFalse, only logs.
             switch (ID)
@@ -119,11 +119,11 @@ public class resultChecker : MonoBehaviour {
     public void setMessage(string fromID)
     {
 
-        // Storing the ID, setting on and restarting cosTimer is enough. The screen itself is drawn
-        // on the next LateUpdate.
+        // Storing the ID, setting on and restarting screenTimer is enough. The screen itself is
+        // drawn on the next LateUpdate.
         ID = fromID;
         on = true;
-        cosTimer = 0;
+        screenTimer = 0;
         //ukkarg..
         Time.timeScale = 0;
 
@@ -302,10 +302,10 @@ public class resultChecker : MonoBehaviour {
         //for dobber
         Debug.Log("score is " + score);
         //time deltaze x2
-        if (cosTimer > 1)
+        if (screenTimer > 1)
         {
             // Z goes to the next stage unless last is set, X retries and the pause button goes to
-            // the title. None of them work until cosTimer passes 1.
+            // the title. None of them work until screenTimer passes 1.
             if (Input.GetButtonDown("z") && !last)
             {
                 //coloutin
@@ -341,7 +341,7 @@ public class resultChecker : MonoBehaviour {
 
         // The same one-second hold as on the result screen. Here Z retries instead of going to the
         // next stage.
-        if (cosTimer > 1)
+        if (screenTimer > 1)
         {
             if (Input.GetButtonDown("z"))
             {
@@ -377,7 +377,7 @@ public class resultChecker : MonoBehaviour {
         toS.text = "SPACE to GO";
 
 
-        // No cosTimer hold here. BlockCheck opens the pause on button release, and GetButtonDown
+        // No screenTimer hold here. BlockCheck opens the pause on button release, and GetButtonDown
         // needs a new press, so the same press cannot close it again.
         if (Input.GetButtonDown("z"))
         {
