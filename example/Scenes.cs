@@ -1,5 +1,5 @@
 // The game's scenes, built in code because engine scenes are not written here, with the names, tags and
-// Inspector values of ../shared/jobs.md. Art and sounds are blank placeholders named for their use.
+// Inspector values the scripts expect. Art and sounds are blank placeholders named for their use.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
